@@ -4,7 +4,12 @@ namespace Distortion
 {
 	public class TimeShiftFilter:Filter
 	{
-		private byte[] shift;
+		public override string Name
+		{
+			get { return "TimeShift"; }
+		}
+		private short[] shift;
+		private int shiftIndex;
 		public TimeShiftFilter()
 		{
 			_OutputFileName = "_TS0";
@@ -27,7 +32,7 @@ namespace Distortion
 					_OutputFileName = "TSL" + (-RShift).ToString();
 				}
 				OnPropertyChanged("OutputFileName");
-					shift = new byte[Math.Abs(_RShift)];
+					shift = new short[Math.Abs(_RShift)];
 			}
 		}
 
@@ -43,9 +48,38 @@ namespace Distortion
 				RShift = (int)(value * 44.0);
 			}
 		}
+		protected override void IntializeParameters(bool isPreProcess)
+		{
+			// Each run starts with |RShift| samples of silence in the delay line.
+			shift = new short[Math.Abs(_RShift)];
+			shiftIndex = 0;
+		}
+		/// <summary>
+		/// Delays R by RShift samples, or L by -RShift, through the ring buffer shift, which carries
+		/// the delayed samples across chunks; the output is as long as the input.
+		/// </summary>
 		protected override void ProcessNSamples()
 		{
-
+			for (int i = 0; i < inN; i++)
+			{
+				Rout[i] = Rin[i];
+				Lout[i] = Lin[i];
+				if (shift.Length > 0)
+				{
+					if (_RShift > 0)
+					{
+						Rout[i] = shift[shiftIndex];
+						shift[shiftIndex] = Rin[i];
+					}
+					else
+					{
+						Lout[i] = shift[shiftIndex];
+						shift[shiftIndex] = Lin[i];
+					}
+					shiftIndex = (shiftIndex + 1) % shift.Length;
+				}
+			}
+			outN = inN;
 		}
 	}
 }

@@ -162,9 +162,9 @@ namespace Distortion
             set
             {
                 this._Candidate1 = value;
-                // While only one candidate is set, the other slot holds null; the list always has
+                // While only one candidate is set, the other slot holds ""; the list always has
                 // three entries.
-                string[] items = new string[] { "", this._Candidate1, this._Candidate2 };
+                string[] items = new string[] { "", this._Candidate1 ?? "", this._Candidate2 ?? "" };
                 string[] candidates = items;
                 this.解答ComboBox.DataSource = candidates;
             }
@@ -179,7 +179,7 @@ namespace Distortion
             set
             {
                 this._Candidate2 = value;
-                string[] items = new string[] { "", this._Candidate1, this._Candidate2 };
+                string[] items = new string[] { "", this._Candidate1 ?? "", this._Candidate2 ?? "" };
                 string[] candidates = items;
                 this.解答ComboBox.DataSource = candidates;
             }

@@ -185,8 +185,8 @@ namespace Distortion
         }
 
         /// <summary>
-        /// Resets every answer when the selection changes; rows are numbered "01", "02"… so the
-        /// Sort on No keeps trial order.
+        /// Resets every answer when the selection changes; rows are numbered "01", "02"… in trial
+        /// order.
         /// </summary>
         private void manualProjectBindingSource_CurrentChanged(object sender, EventArgs e)
         {
@@ -381,7 +381,6 @@ namespace Distortion
             // questionaryBindingSource
             // 
             this.questionaryBindingSource.DataSource = typeof(Questionary);
-            this.questionaryBindingSource.Sort = "No";
             // 
             // manualAnswerUS1
             // 

@@ -72,12 +72,13 @@ namespace Distortion
 			{
 				if (value <= 0.00 || 0.25 < value)
 					throw new Exception("");
-				Bottom = _Top - value * 8;
-				if (_Bottom < 0.0)
+				double bottom = _Top - value * 8;
+				if (bottom < 0.0)
 				{
-					_Top -= _Bottom;
-					Bottom = 0.0;
+					_Top -= bottom;
+					bottom = 0.0;
 				}
+				Bottom = bottom;
 				setFileName();
 				
 			}

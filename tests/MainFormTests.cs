@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using Distortion;
+using Xunit;
+
+namespace Distortion.Tests
+{
+	public class MainFormTests
+	{
+		[Fact]
+		public void StartRunsTheFilterOfTheChosenPanel()
+		{
+			string input = FilterTests.WriteWav(1000, -1000);
+			using (MainForm form = new MainForm())
+			{
+				form.Show();
+				form.Controls["fileNameTextBox"].Text = input;
+				TabControl tabs = (TabControl)form.Controls["filtersTabControl"];
+				tabs.SelectedIndex = 1;
+				Assert.Equal("Bit制限", tabs.SelectedTab.Text);
+				((Button)form.Controls["startButton"]).PerformClick();
+
+				Control result = tabs.SelectedTab.Controls.Find("Result", true)[0];
+				DateTime limit = DateTime.Now.AddSeconds(30);
+				while (result.Text != "Finished" && DateTime.Now < limit)
+				{
+					Application.DoEvents();
+					Thread.Sleep(5);
+				}
+				Assert.Equal("Finished", result.Text);
+			}
+			string output = Path.Combine(Path.GetDirectoryName(input), "in_B12.wav");
+			Assert.Equal(new short[] { 992, -1008 }, FilterTests.ReadWav(output));
+		}
+	}
+}

@@ -8,7 +8,7 @@ namespace Distortion
 		{
 			get { return "TimeShift"; }
 		}
-		private short[] shift;
+		private short[] shift = new short[0];
 		private int shiftIndex;
 		public TimeShiftFilter()
 		{
@@ -51,7 +51,7 @@ namespace Distortion
 		protected override void IntializeParameters(bool isPreProcess)
 		{
 			// Each run starts with |RShift| samples of silence in the delay line.
-			shift = new short[Math.Abs(_RShift)];
+			Array.Clear(shift, 0, shift.Length);
 			shiftIndex = 0;
 		}
 		/// <summary>

@@ -57,13 +57,21 @@ namespace Distortion.Tests
 			}
 			filter.InputFileName = input;
 			filter.Start();
+			PumpUntil(() => result != null);
+			return result;
+		}
+
+		/// <summary>
+		/// Runs the message loop until done is true, for 30 seconds at most.
+		/// </summary>
+		internal static void PumpUntil(Func<bool> done)
+		{
 			DateTime limit = DateTime.Now.AddSeconds(30);
-			while (result == null && DateTime.Now < limit)
+			while (!done() && DateTime.Now < limit)
 			{
 				Application.DoEvents();
 				Thread.Sleep(5);
 			}
-			return result;
 		}
 
 		static short[] RunAndRead(Filter filter, string suffix, params short[] frames)

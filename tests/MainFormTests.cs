@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using System.Windows.Forms;
 using Distortion;
 using Xunit;
@@ -23,12 +22,7 @@ namespace Distortion.Tests
 				((Button)form.Controls["startButton"]).PerformClick();
 
 				Control result = tabs.SelectedTab.Controls.Find("Result", true)[0];
-				DateTime limit = DateTime.Now.AddSeconds(30);
-				while (result.Text != "Finished" && DateTime.Now < limit)
-				{
-					Application.DoEvents();
-					Thread.Sleep(5);
-				}
+				FilterTests.PumpUntil(() => result.Text == "Finished");
 				Assert.Equal("Finished", result.Text);
 			}
 			string output = Path.Combine(Path.GetDirectoryName(input), "in_B12.wav");

@@ -49,8 +49,8 @@ namespace Distortion
 			get { return _Bias; }
 			set 
 			{
-				// The last test keeps the derived Top at or below 2.
-				if (0 <= value && value < 2 && value * 2 - _Bottom <= 2)
+				// The last two tests keep the derived Top above Bottom and at or below 2.
+				if (0 <= value && value < 2 && _Bottom < value && value * 2 - _Bottom <= 2)
 				{
 					_Bias = value;
 					_Top = _Bias * 2 - _Bottom;

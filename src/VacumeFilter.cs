@@ -57,7 +57,7 @@ namespace Distortion
 			get { return _Bias; }
 			set 
 			{
-				if (0 <= value && value <= 1 && value*2-_Bottom <= 1)
+				if (0 <= value && value <= 1 && _Bottom < value && value*2-_Bottom <= 1)
 				{
 					_Bias = value;
 					_Top = _Bias * 2 - _Bottom;

@@ -194,11 +194,18 @@ namespace Distortion.Tests
 			Assert.Equal(0, stone.Bottom);
 			Assert.Equal(2, stone.Top);
 			Assert.Equal("_T25", stone.OutputFileName);
+			// A Bias below Bottom would put Top under Bottom.
+			stone.Bottom = 1;
+			stone.Bias = 0.5;
+			Assert.Equal(2, stone.Top);
 
 			VacumeFilter vacume = new VacumeFilter();
 			Assert.Throws<Exception>(() => vacume.Distortion = 0.26);
 			vacume.Distortion = 0.1;
 			Assert.Equal(0.6, vacume.Bottom, 10);
+			Assert.Equal("_V10", vacume.OutputFileName);
+			vacume.Bias = 0.5;
+			Assert.Equal(1, vacume.Top);
 			Assert.Equal("_V10", vacume.OutputFileName);
 
 			TimeShiftFilter timeShift = new TimeShiftFilter();

@@ -89,11 +89,11 @@ namespace Distortion
 		protected virtual void Process(object sender, DoWorkEventArgs e)
 		{
 			int i;
+			WAVFile rdr = new WAVFile();
+			WAVFile wrtr = new WAVFile();
 			try 
 			{
-				WAVFile rdr = new WAVFile();
 				rdr.Open(InputFileName, WAVFile.WAVFileMode.READ);
-				WAVFile wrtr = new WAVFile();
 				// The suffix goes before the extension: "a.wav" with "_V25" gives "a_V25.wav".
 				String OutDat = Path.GetDirectoryName(InputFileName) + "\\" +
 					Path.GetFileNameWithoutExtension(InputFileName) +
@@ -167,6 +167,8 @@ namespace Distortion
 			}
 			catch (Exception )
 			{
+				rdr.Close();
+				wrtr.Close();
 				e.Result = "Error";
 			}
 		}

@@ -32,9 +32,9 @@ namespace Distortion
             this.成否Label = new Label();
             base.SuspendLayout();
             this.解答ComboBox.FormattingEnabled = true;
-            this.解答ComboBox.Location = new System.Drawing.Point(0x43, 6);
+            this.解答ComboBox.Location = new System.Drawing.Point(67, 6);
             this.解答ComboBox.Name = "解答ComboBox";
-            this.解答ComboBox.Size = new System.Drawing.Size(0xc5, 20);
+            this.解答ComboBox.Size = new System.Drawing.Size(197, 20);
             this.解答ComboBox.TabIndex = 0;
             this.解答ComboBox.Validating += new CancelEventHandler(this.解答ComboBox_Validating);
             this.解答ComboBox.SelectedIndexChanged += new EventHandler(this.解答ComboBox_SelectedIndexChanged);
@@ -43,14 +43,14 @@ namespace Distortion
             this.順TextBox.Location = new System.Drawing.Point(2, 6);
             this.順TextBox.Name = "順TextBox";
             this.順TextBox.ReadOnly = true;
-            this.順TextBox.Size = new System.Drawing.Size(0x3b, 0x13);
+            this.順TextBox.Size = new System.Drawing.Size(59, 19);
             this.順TextBox.TabIndex = 1;
             this.成否Label.AutoSize = true;
-            this.成否Label.Font = new System.Drawing.Font("ＭＳ ゴシック", 20.25f, FontStyle.Bold, GraphicsUnit.Point, 0x80);
+            this.成否Label.Font = new System.Drawing.Font("ＭＳ ゴシック", 20.25f, FontStyle.Bold, GraphicsUnit.Point, 128);
             this.成否Label.ForeColor = System.Drawing.Color.Blue;
-            this.成否Label.Location = new System.Drawing.Point(0x10f, 3);
+            this.成否Label.Location = new System.Drawing.Point(271, 3);
             this.成否Label.Name = "成否Label";
-            this.成否Label.Size = new System.Drawing.Size(0x29, 0x1b);
+            this.成否Label.Size = new System.Drawing.Size(41, 27);
             this.成否Label.TabIndex = 2;
             this.成否Label.Text = "○";
             this.成否Label.TextChanged += new EventHandler(this.成否Label_TextChanged);
@@ -60,7 +60,7 @@ namespace Distortion
             base.Controls.Add(this.順TextBox);
             base.Controls.Add(this.解答ComboBox);
             base.Name = "ManualAnswerUS";
-            base.Size = new System.Drawing.Size(0x13f, 0x20);
+            base.Size = new System.Drawing.Size(319, 32);
             base.ResumeLayout(false);
             base.PerformLayout();
         }
@@ -164,9 +164,7 @@ namespace Distortion
                 this._Candidate1 = value;
                 // While only one candidate is set, the other slot holds ""; the list always has
                 // three entries.
-                string[] items = new string[] { "", this._Candidate1 ?? "", this._Candidate2 ?? "" };
-                string[] candidates = items;
-                this.解答ComboBox.DataSource = candidates;
+                this.解答ComboBox.DataSource = new string[] { "", this._Candidate1 ?? "", this._Candidate2 ?? "" };
             }
         }
 
@@ -179,9 +177,7 @@ namespace Distortion
             set
             {
                 this._Candidate2 = value;
-                string[] items = new string[] { "", this._Candidate1 ?? "", this._Candidate2 ?? "" };
-                string[] candidates = items;
-                this.解答ComboBox.DataSource = candidates;
+                this.解答ComboBox.DataSource = new string[] { "", this._Candidate1 ?? "", this._Candidate2 ?? "" };
             }
         }
 

@@ -116,8 +116,8 @@ namespace Distortion
             // Replaces the design-time type source with the live filter, so the text box edits its
             // OutputFileName.
             this.octoveBindingSource.DataSource = this.filter;
-            (this.filter).ProgressChanged += new ProgressChangedEventHandler(this.filter_ProgressChanged);
-            (this.filter).Completed += new RunWorkerCompletedEventHandler(this.filter_Completed);
+            this.filter.ProgressChanged += new ProgressChangedEventHandler(this.filter_ProgressChanged);
+            this.filter.Completed += new RunWorkerCompletedEventHandler(this.filter_Completed);
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 namespace Distortion
 {
+    using Accord.Statistics.Distributions.Univariate;
     using Microsoft.VisualBasic.PowerPacks;
     using System;
     using System.Collections.Generic;
@@ -152,8 +153,8 @@ namespace Distortion
                     {
                         // Chi-square against a 50% guess rate, (2c−n)²/n. Example: 8 correct of 10
                         // gives 4·3·3/10 = 3.6.
-                        double x = ((4.0 * (correctCount - ((correctCount + wrongCount) / 2.0))) * (correctCount - ((correctCount + wrongCount) / 2.0))) / ((double)(correctCount + wrongCount));
-                        Accord.Statistics.Distributions.Univariate.ChiSquareDistribution distribution = new Accord.Statistics.Distributions.Univariate.ChiSquareDistribution(1);
+                        double x = 4.0 * (correctCount - (correctCount + wrongCount) / 2.0) * (correctCount - (correctCount + wrongCount) / 2.0) / (correctCount + wrongCount);
+                        ChiSquareDistribution distribution = new ChiSquareDistribution(1);
                         // Upper tail with 1 degree of freedom; 3.6 gives p ≈ 0.058, which falls in
                         // the 0.05–0.1 band.
                         double probability = distribution.ComplementaryDistributionFunction(x);
